@@ -1,0 +1,19 @@
+namespace Brimeria 
+{
+
+	public class Page {
+		public string url;
+		public string title; 
+		/// <summary>
+		/// Unused by the shown code; url carries the full link.
+		/// </summary>
+		public string directory;
+		public bool isDirectory;
+		public bool isVisible;
+		public bool isActive;
+		public System.Collections.ArrayList children = new System.Collections.ArrayList();
+
+		public Page() {
+		}
+	}
+}
