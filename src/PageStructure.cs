@@ -192,15 +192,15 @@ namespace Brimeria
 					containerPage = page;
 				}
 				
-				// Stops once the list reaches items; a count of zero or less never matches, so
-				// every match is then collected.
-				if(page.children.Count == items)
-					return page;
-
 				if (isDirectory )
 				{
 					GetStructurePath(containerPage, xnode, key, path, items);
 				}
+
+				// Stops once the list reaches items, also when a folder's pages filled it; a count
+				// of zero or less never matches, so every match is then collected.
+				if(page.children.Count == items)
+					return page;
 
 				 
 			}
