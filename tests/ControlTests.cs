@@ -9,7 +9,7 @@ namespace Brimeria.Tests
 	/// </summary>
 	public class ControlTests
 	{
-		private const string SiteStructure = "structure.xml";
+		private static readonly string SiteStructure = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "structure.xml");
 
 		// A page outside the news folder, and in it a folder of its own and a page that is not public.
 		private const string NewsXml =
