@@ -18,6 +18,8 @@ namespace Brimeria.Tests
 			"<p n=\"c.aspx\" f=\"0\" v=\"1\" mn=\"C\"/><p n=\"d.aspx\" f=\"0\" v=\"1\" mn=\"D\"/>" +
 			"</p></s>";
 
+		private static readonly string NewsFile = Write(NewsXml);
+
 		internal static string Write( string xml )
 		{
 			string file = Path.GetTempFileName();
@@ -27,7 +29,7 @@ namespace Brimeria.Tests
 
 		private static string News( int items )
 		{
-			BulletList list = new PageStructure(Write(NewsXml), "", "").GetNewsList("news/", items, "news", "");
+			BulletList list = new PageStructure(NewsFile, "", "").GetNewsList("news/", items, "news", "");
 			list.DataBind();
 			return list.ToString();
 		}

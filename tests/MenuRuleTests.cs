@@ -14,9 +14,11 @@ namespace Brimeria.Tests
 			"<p n=\"x.aspx\" f=\"0\" v=\"1\" mn=\"X\"/><p n=\"hidden.aspx\" f=\"0\" v=\"0\" mn=\"Hidden\"/></p>" +
 			"<p n=\"b\" f=\"1\" v=\"1\" mn=\"B\"><p n=\"y.aspx\" f=\"0\" v=\"1\" mn=\"Y\"/></p></s>";
 
+		private static readonly string XmlFile = ControlTests.Write(Xml);
+
 		private static string Menu( int fromLevel, int toLevel, bool expandAll, string subFolder = "" )
 		{
-			BulletList list = new PageStructure(ControlTests.Write(Xml), subFolder, "/" + subFolder + "a/x.aspx").GetBulletList(fromLevel, toLevel, expandAll, "", "");
+			BulletList list = new PageStructure(XmlFile, subFolder, "/" + subFolder + "a/x.aspx").GetBulletList(fromLevel, toLevel, expandAll, "", "");
 			list.DataBind();
 			return list.ToString();
 		}
