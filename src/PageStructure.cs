@@ -46,8 +46,9 @@ namespace Brimeria
 			XmlNode xnode				 = FindNode(xmlDoc.DocumentElement, "");
 			string mainHeader			 = string.Empty;
 
-			// A page directly under the root has no section name, so a fixed label is used.
-			if( xnode.ParentNode.Equals(xmlDoc.DocumentElement) )
+			// A page directly under the root, or one that the structure does not hold (FindNode then
+			// returns the root itself), has no section name, so a fixed label is used.
+			if( xnode.Equals(xmlDoc.DocumentElement) || xnode.ParentNode.Equals(xmlDoc.DocumentElement) )
 			{
 				mainHeader		= "Avdelning";
 			}

@@ -51,10 +51,11 @@ namespace Brimeria.Tests
 		}
 
 		[Fact]
-		public void HeaderShowsTheSectionNameOrAvdelningAtTheRoot()
+		public void HeaderShowsTheSectionNameOrAvdelningAtTheRootOrOutsideTheStructure()
 		{
 			Assert.Equal("Nyheter&nbsp;&amp;&nbsp;press", new PageStructure(SiteStructure, "", "/nyheter/sommarfest.aspx").GetHeader());
 			Assert.Equal("Avdelning", new PageStructure(SiteStructure, "", "/Default.aspx").GetHeader());
+			Assert.Equal("Avdelning", new PageStructure(SiteStructure, "", "/okand.aspx").GetHeader());
 		}
 
 		[Fact]
