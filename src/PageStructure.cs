@@ -104,7 +104,7 @@ namespace Brimeria
 
 				// Visible nodes show when on the active path or when expandAll applies below
 				// fromLevel; an active directory above toLevel shows even if hidden.
-				if( (xnode.Attributes.GetNamedItem("v").InnerText == "1" && (isInTheActivePath || (expandAll && _level > fromLevel))) || (isActive && isDirectory != false && _level < toLevel) )
+				if( (xnode.Attributes.GetNamedItem("v").InnerText == "1" && (isInTheActivePath || (expandAll && _level > fromLevel))) || (isActive && isDirectory && _level < toLevel) )
 				{
 					string title		= HttpUtility.UrlDecode(xnode.Attributes.GetNamedItem("mn").InnerText, System.Text.Encoding.Default);
 					
@@ -156,7 +156,7 @@ namespace Brimeria
 				bool isInTheActivePath	= false;
 				// Prefix match on the raw key before the directory slash; case matters here,
 				// unlike the active page checks.
-				if( ((String)Left(key, path.Length)).Equals((String)path) )
+				if( Left(key, path.Length).Equals(path) )
 					isInTheActivePath	= true;
 					
 				if( isDirectory )
@@ -171,7 +171,7 @@ namespace Brimeria
 
 				Page containerPage;
 				
-				if( !isDirectory && isInTheActivePath != false && isPublic )
+				if( !isDirectory && isInTheActivePath && isPublic )
 				{
 					string title	= HttpUtility.UrlDecode(xnode.Attributes.GetNamedItem("mn").InnerText, System.Text.Encoding.Default);
 					
