@@ -71,11 +71,10 @@ namespace Brimeria
 		/// </summary>
 		private Page GetStructure( Page page, XmlNode node, int fromLevel, int toLevel, bool expandAll, string parentKey )
 		{
-			string _activePage			= activePage;
 			// Level counts slashes after the first character, so "a/b/" at the root gives 2 and
 			// its children are level 3.
 			int _level					= GetLevel(parentKey) + 1;
-			int _activeLevel			= GetLevel(_activePage) + 1;
+			int _activeLevel			= GetLevel(activePage) + 1;
 
 			foreach( XmlNode xnode in node )
 			{
@@ -88,7 +87,7 @@ namespace Brimeria
 				bool isInTheActivePath	= false;
 				// A node is on the active path when its parent path prefixes the active page and
 				// it is no deeper than the active page.
-				if( Left(_activePage, GetPath(key).Length) == GetPath(key) && _level <= _activeLevel )
+				if( Left(activePage, GetPath(key).Length) == GetPath(key) && _level <= _activeLevel )
 					isInTheActivePath	= true;
 					
 				if( isDirectory )
@@ -99,7 +98,7 @@ namespace Brimeria
 					url					+= "default.aspx";
 
 				bool isActive			= false;
-				if( Left(_activePage.ToLower(), key.Length) == key.ToLower() )
+				if( Left(activePage.ToLower(), key.Length) == key.ToLower() )
 					isActive				= true;
 
 				// Visible nodes show when on the active path or when expandAll applies below
@@ -215,8 +214,6 @@ namespace Brimeria
 		/// </summary>
 		private XmlNode FindNode( XmlNode node, string parentKey )
 		{
-			string _activePage		= activePage;
-			
 			foreach( XmlNode xnode in  node )
 			{
 				bool isDirectory	= false;
@@ -229,10 +226,10 @@ namespace Brimeria
 				if( isDirectory )
 					key				+= "/";
 					
-				if( _activePage.ToLower() == key.ToLower() )
+				if( activePage.ToLower() == key.ToLower() )
 					return xnode;
 					
-				if( Left(_activePage.ToLower(), key.Length) == key.ToLower() )
+				if( Left(activePage.ToLower(), key.Length) == key.ToLower() )
 					return FindNode(xnode, key);
 
 			}
