@@ -5,7 +5,7 @@ namespace Brimeria
 		public string url;
 		public string title; 
 		/// <summary>
-		/// Unused by the shown code; url carries the full link.
+		/// Unused; url carries the full link.
 		/// </summary>
 		public string directory;
 		public bool isDirectory;
