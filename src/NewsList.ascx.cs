@@ -40,8 +40,8 @@ namespace Brimeria
         {
             // Path, Items and CssClass must be set before this load event; the list is built once
             // here, so later changes are ignored.
-            PageStructure xml = new PageStructure(Server.MapPath(_xmlFile), _subFolder, "");
-            BulletList list = xml.GetNewsList(_path, _items, this.ID, _cssClass);
+            PageStructure ps = new PageStructure(Server.MapPath(_xmlFile), _subFolder, "");
+            BulletList list = ps.GetNewsList(_path, _items, this.ID, _cssClass);
             list.DataBind();
             _html = list.ToString();
         }
